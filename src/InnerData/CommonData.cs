@@ -1,18 +1,5 @@
 namespace AldeRen.InnerData
 {
-    /// <summary>
-    /// Internal payment channels. The numbers are this enum's own and are separate from the
-    /// platform's dynamic_type codes.
-    /// </summary>
-    public enum ChannelType
-    {
-        CT_BANK = 1,
-        CT_WX = 2,
-        CT_ZFB = 3,
-        CT_YLEWM = 4,
-        CT_OTHERS = 99
-    }
-
     public class CommonData
     {
         /// <summary>

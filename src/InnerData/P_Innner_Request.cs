@@ -6,7 +6,7 @@ namespace AldeRen.InnerData
     /// Request sent from the checkout terminal. JSON names are fixed by the JsonProperty
     /// attributes, so renaming a property does not change the wire format.
     /// </summary>
-    public class P_Innner_Request
+    public partial class P_Innner_Request
     {
         private string interfaceId;
         /// <summary>
