@@ -21,12 +21,10 @@ namespace AldeRen.DBProc
         {
             msg = string.Empty;
             res = null;
-            // This parse runs outside the try block, so a non-numeric InterfaceId throws to the
-            // caller and is not returned as msg.
-            int innerInterfaceId = int.Parse(reqObj.InterfaceId);
             StringBuilder sql = new StringBuilder();
             try
             {
+                int innerInterfaceId = int.Parse(reqObj.InterfaceId);
                 object objR = new object();
                 sql.Append("select ID,NAME,APPKEY,APPSECRET,URL,VAL1,VAL2,VAL3,VAL4,VAL5 from POS_INTERFACE WHERE ID=:ID ");
                 if (!string.IsNullOrEmpty(reqObj.Sktno))
@@ -145,8 +143,8 @@ namespace AldeRen.DBProc
 
             R_PosO2OPay param1 = new R_PosO2OPay();
             param1.actTotalFee = int.Parse(res.ActTotalFee);
-            param1.couponFee = int.Parse(res.CouponFee);
-            param1.couponFee_Shop = int.Parse(res.CouponFee_Shop);
+            param1.couponFee = string.IsNullOrEmpty(res.CouponFee) ? 0 : int.Parse(res.CouponFee);
+            param1.couponFee_Shop = string.IsNullOrEmpty(res.CouponFee_Shop) ? 0 : int.Parse(res.CouponFee_Shop);
             param1.transactionId = res.TransactionId;
             param1.outTradeNo = res.OutTradeNo;
             bool rselt = CommonProc.SavePayment_o2o(param, param1, ref msgInfo);

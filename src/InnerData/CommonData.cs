@@ -23,6 +23,8 @@ namespace AldeRen.InnerData
                     return "WECHAT";
                 case ChannelType.CT_ZFB: 
                     return "ALIPAY";
+                case ChannelType.CT_YLEWM:
+                    return "YLEWM";
                 case ChannelType.CT_OTHERS: 
                     return "OTHER";
                 default:

@@ -220,7 +220,7 @@ namespace AldeRen.Proc
                 ((TradePayReq)tradeReq).dynamic_id = reqObj.BuyerCode;//付款码
                 ((TradePayReq)tradeReq).external_num = reqObj.OutTradeNo;//外部订单号
                 ((TradePayReq)tradeReq).goods_detail = reqObj.Attach;//商品描述
-                ((TradePayReq)tradeReq).total_fee = (int.Parse(reqObj.TotalFee) * 0.01).ToString();//支付总金额
+                ((TradePayReq)tradeReq).total_fee = (int.Parse(reqObj.TotalFee) / 100m).ToString();//支付总金额
                 ((TradePayReq)tradeReq).cashier_num = reqObj.Operator1;
             }
             else if (reqObj.TradeType.Equals(CommonData.TRADETYPE_QUERY))
@@ -239,7 +239,7 @@ namespace AldeRen.Proc
                 ((TradeRefundReq)tradeReq).trace_num = reqObj.TransactionId_Old;
                 ((TradeRefundReq)tradeReq).external_num = reqObj.OutTradeNo_Old;
                 ((TradeRefundReq)tradeReq).refund_external_num = reqObj.OutTradeNo;
-                ((TradeRefundReq)tradeReq).refund_amount = (int.Parse(reqObj.TotalFee) * 0.01).ToString();
+                ((TradeRefundReq)tradeReq).refund_amount = (int.Parse(reqObj.TotalFee) / 100m).ToString();
             }
             else if (reqObj.TradeType.Equals(CommonData.TRADETYPE_REFUNDQUERY))
             {
@@ -387,8 +387,6 @@ namespace AldeRen.Proc
                     }
                     else if (channelTypeTemp.Equals("6"))
                     {
-                        // GetChannelType has no case for CT_YLEWM, so this branch yields an empty
-                        // string.
                         _Innner_Resp.ChannelType = CommonData.GetChannelType(ChannelType.CT_YLEWM);
                     }
                     else

@@ -35,6 +35,14 @@ namespace AldeRen.Tests
         }
 
         [Fact]
+        public void NonNumericInterfaceIdIsRefused()
+        {
+            MsgInfo msg = Fails(new { interfaceId = "abc", tradeType = "SALEQUERY", outTradeNo = "T-none" });
+            Assert.Equal("E2002", msg.Code);
+            Assert.StartsWith("查询接口参数异常:", msg.Message);
+        }
+
+        [Fact]
         public void InputThatIsNoRequestIsRefused()
         {
             MsgInfo msg = Fails("not a request");

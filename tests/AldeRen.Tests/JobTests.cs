@@ -93,6 +93,23 @@ namespace AldeRen.Tests
         }
 
         [Fact]
+        public void FenBecomeYuanWithAtMostTwoDecimals()
+        {
+            string orderNo = NewNo("O"), tradeNo = NewNo("S");
+            R_Innner_Resp sale = Sale(Interface, orderNo, tradeNo, "57");
+            Assert.Equal("1", sale.Status);
+            Assert.Equal("57", sale.ActTotalFee);
+
+            Assert.Equal("57", Refund(orderNo, tradeNo, NewNo("R"), "57").ActTotalFee);
+        }
+
+        [Fact]
+        public void UnionPayCodeMapsToYlewm()
+        {
+            Assert.Equal("YLEWM", Sale(Interface, NewNo("O"), NewNo("S"), "100", "6212345678901234567").ChannelType);
+        }
+
+        [Fact]
         public void PlatformRefusalComesBackAsFailedReply()
         {
             platform.AddInterface(9102, key: "wrong-key");
