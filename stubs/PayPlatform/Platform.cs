@@ -38,7 +38,6 @@ namespace PayPlatform
 
         private readonly HttpListener listener = new HttpListener();
         private readonly string key;
-        private readonly object sync = new object();
         private readonly Dictionary<string, Trade> trades = new Dictionary<string, Trade>();
         private readonly Dictionary<string, Refund> refunds = new Dictionary<string, Refund>();
         private long sequence;
@@ -78,11 +77,7 @@ namespace PayPlatform
                 {
                     body = reader.ReadToEnd();
                 }
-                Dictionary<string, string> reply;
-                lock (sync)
-                {
-                    reply = Answer(HttpUtility.ParseQueryString(body, Encoding.UTF8));
-                }
+                Dictionary<string, string> reply = Answer(HttpUtility.ParseQueryString(body, Encoding.UTF8));
                 byte[] bytes = Encoding.UTF8.GetBytes(JsonSerializer.Serialize(reply));
                 context.Response.ContentType = "application/json; charset=utf-8";
                 context.Response.OutputStream.Write(bytes, 0, bytes.Length);
