@@ -350,7 +350,7 @@ namespace AldeRen.Proc
                     _Innner_Resp.TransactionId = tradeRes_Refund.refund_id;
                     if (string.IsNullOrEmpty(tradeRes_Refund.external_num))
                     {
-                        tradeRes_Refund.external_num = _Innner_Request.OutTradeNo;
+                        tradeRes_Refund.external_num = _Innner_Request.OutTradeNo_Old;
                     }
                     _Innner_Resp.OutTradeNo_Old = tradeRes_Refund.external_num;
                     _Innner_Resp.TransactionId_Old = tradeRes_Refund.trace_num;
@@ -366,7 +366,7 @@ namespace AldeRen.Proc
                     _Innner_Resp.TransactionId = tradeRes_RefundQuery.refund_id;
                     if (string.IsNullOrEmpty(tradeRes_RefundQuery.external_num))
                     {
-                        tradeRes_RefundQuery.external_num = _Innner_Request.OutTradeNo;
+                        tradeRes_RefundQuery.external_num = _Innner_Request.OutTradeNo_Old;
                     }
                     _Innner_Resp.OutTradeNo_Old = tradeRes_RefundQuery.external_num;
                     _Innner_Resp.TransactionId_Old = tradeRes_RefundQuery.trace_num;
