@@ -90,21 +90,18 @@ namespace AldeRen.Proc
             resObj = null;
             msgInfo = null;
 
-            TradePayReq tradeReq = new TradePayReq();
-            object tradeReqTemp;
             // The bool that MakeRequest returns is ignored. The cast below relies on General
             // having routed only a SALE here, so MakeRequest builds a TradePayReq.
-            MakeRequest(innerReqObj, out tradeReqTemp, out msgInfo);
-            tradeReq = (TradePayReq)tradeReqTemp;
+            MakeRequest(innerReqObj, out object tradeReqTemp, out msgInfo);
+            TradePayReq tradeReq = (TradePayReq)tradeReqTemp;
 
             TradePayRes tradeRes;
             bool flag = PosBussiness.TradePay(innerReqObj, tradeReq, out tradeRes, out msgInfo);
             if (flag)
             {
-                R_Innner_Resp _Innner_Resp = new R_Innner_Resp();
                 // MakeResponse runs only when the platform call succeeds. A platform-side failure
                 // still returns true here, with ReturnCode "-1" in the response.
-                MakeResponse(innerReqObj, tradeRes, out _Innner_Resp, out msgInfo);
+                MakeResponse(innerReqObj, tradeRes, out R_Innner_Resp _Innner_Resp, out msgInfo);
                 resObj = _Innner_Resp;
             }
 
@@ -123,19 +120,16 @@ namespace AldeRen.Proc
             resObj = null;
             msgInfo = null;
 
-            TradeQueryReq tradeReq = new TradeQueryReq();
-            object tradeReqTemp;
-            MakeRequest(innerReqObj, out tradeReqTemp, out msgInfo);
+            MakeRequest(innerReqObj, out object tradeReqTemp, out msgInfo);
             // The cast holds only while TradeType is SALEQUERY. MakeRequest picks the request
             // class from TradeType and not from the calling handler.
-            tradeReq = (TradeQueryReq)tradeReqTemp;
+            TradeQueryReq tradeReq = (TradeQueryReq)tradeReqTemp;
 
             TradeQueryRes tradeRes;
             bool flag = PosBussiness.TradeQuery(innerReqObj, tradeReq, out tradeRes, out msgInfo);
             if (flag)
             {
-                R_Innner_Resp _Innner_Resp = new R_Innner_Resp();
-                MakeResponse(innerReqObj, tradeRes, out _Innner_Resp, out msgInfo);
+                MakeResponse(innerReqObj, tradeRes, out R_Innner_Resp _Innner_Resp, out msgInfo);
                 resObj = _Innner_Resp;
             }
             return flag;
@@ -152,17 +146,14 @@ namespace AldeRen.Proc
             resObj = null;
             msgInfo = null;
 
-            TradeRefundReq tradeReq = new TradeRefundReq();
-            object tradeReqTemp;
-            MakeRequest(innerReqObj, out tradeReqTemp, out msgInfo);
-            tradeReq = (TradeRefundReq)tradeReqTemp;
+            MakeRequest(innerReqObj, out object tradeReqTemp, out msgInfo);
+            TradeRefundReq tradeReq = (TradeRefundReq)tradeReqTemp;
 
             TradeRefundRes tradeRes;
             bool flag = PosBussiness.TradeRefund(innerReqObj, tradeReq, out tradeRes, out msgInfo);
             if (flag)
             {
-                R_Innner_Resp _Innner_Resp = new R_Innner_Resp();
-                MakeResponse(innerReqObj, tradeRes, out _Innner_Resp, out msgInfo);
+                MakeResponse(innerReqObj, tradeRes, out R_Innner_Resp _Innner_Resp, out msgInfo);
                 resObj = _Innner_Resp;
             }
 
@@ -181,17 +172,14 @@ namespace AldeRen.Proc
             resObj = null;
             msgInfo = null;
 
-            TradeRefundQueryReq tradeReq = new TradeRefundQueryReq();
-            object tradeReqTemp;
-            MakeRequest(innerReqObj, out tradeReqTemp, out msgInfo);
-            tradeReq = (TradeRefundQueryReq)tradeReqTemp;
+            MakeRequest(innerReqObj, out object tradeReqTemp, out msgInfo);
+            TradeRefundQueryReq tradeReq = (TradeRefundQueryReq)tradeReqTemp;
 
             TradeRefundQueryRes tradeRes;
             bool flag = PosBussiness.TradeRefundQuery(innerReqObj, tradeReq, out tradeRes, out msgInfo);
             if (flag)
             {
-                R_Innner_Resp _Innner_Resp = new R_Innner_Resp();
-                MakeResponse(innerReqObj, tradeRes, out _Innner_Resp, out msgInfo);
+                MakeResponse(innerReqObj, tradeRes, out R_Innner_Resp _Innner_Resp, out msgInfo);
                 resObj = _Innner_Resp;
             }
 
