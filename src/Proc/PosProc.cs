@@ -202,40 +202,44 @@ namespace AldeRen.Proc
 
             if (reqObj.TradeType.Equals(CommonData.TRADETYPE_SALE))
             {
-                tradeReq = new TradePayReq();
-                ((TradePayReq)tradeReq).version = "2.0";//版本
-                ((TradePayReq)tradeReq).service = "unipay.acquire.createandpay";//服务名称
-                ((TradePayReq)tradeReq).dynamic_id = reqObj.BuyerCode;//付款码
-                ((TradePayReq)tradeReq).external_num = reqObj.OutTradeNo;//外部订单号
-                ((TradePayReq)tradeReq).goods_detail = reqObj.Attach;//商品描述
-                ((TradePayReq)tradeReq).total_fee = (int.Parse(reqObj.TotalFee) / 100m).ToString();//支付总金额
-                ((TradePayReq)tradeReq).cashier_num = reqObj.Operator1;
+                TradePayReq payReq = new TradePayReq();
+                payReq.version = "2.0";//版本
+                payReq.service = "unipay.acquire.createandpay";//服务名称
+                payReq.dynamic_id = reqObj.BuyerCode;//付款码
+                payReq.external_num = reqObj.OutTradeNo;//外部订单号
+                payReq.goods_detail = reqObj.Attach;//商品描述
+                payReq.total_fee = (int.Parse(reqObj.TotalFee) / 100m).ToString();//支付总金额
+                payReq.cashier_num = reqObj.Operator1;
+                tradeReq = payReq;
             }
             else if (reqObj.TradeType.Equals(CommonData.TRADETYPE_QUERY))
             {
-                tradeReq = new TradeQueryReq();
-                ((TradeQueryReq)tradeReq).version = "2.0";//版本
-                ((TradeQueryReq)tradeReq).service = "unipay.acquire.query";//服务名称
-                ((TradeQueryReq)tradeReq).external_num = reqObj.OutTradeNo;
-                ((TradeQueryReq)tradeReq).trace_num = reqObj.TransactionId;
+                TradeQueryReq queryReq = new TradeQueryReq();
+                queryReq.version = "2.0";//版本
+                queryReq.service = "unipay.acquire.query";//服务名称
+                queryReq.external_num = reqObj.OutTradeNo;
+                queryReq.trace_num = reqObj.TransactionId;
+                tradeReq = queryReq;
             }
             else if (reqObj.TradeType.Equals(CommonData.TRADETYPE_REFUND))
             {
-                tradeReq = new TradeRefundReq();
-                ((TradeRefundReq)tradeReq).version = "2.0";//版本
-                ((TradeRefundReq)tradeReq).service = "unipay.acquire.refund";//服务名称
-                ((TradeRefundReq)tradeReq).trace_num = reqObj.TransactionId_Old;
-                ((TradeRefundReq)tradeReq).external_num = reqObj.OutTradeNo_Old;
-                ((TradeRefundReq)tradeReq).refund_external_num = reqObj.OutTradeNo;
-                ((TradeRefundReq)tradeReq).refund_amount = (int.Parse(reqObj.TotalFee) / 100m).ToString();
+                TradeRefundReq refundReq = new TradeRefundReq();
+                refundReq.version = "2.0";//版本
+                refundReq.service = "unipay.acquire.refund";//服务名称
+                refundReq.trace_num = reqObj.TransactionId_Old;
+                refundReq.external_num = reqObj.OutTradeNo_Old;
+                refundReq.refund_external_num = reqObj.OutTradeNo;
+                refundReq.refund_amount = (int.Parse(reqObj.TotalFee) / 100m).ToString();
+                tradeReq = refundReq;
             }
             else if (reqObj.TradeType.Equals(CommonData.TRADETYPE_REFUNDQUERY))
             {
-                tradeReq = new TradeRefundQueryReq();
-                ((TradeRefundQueryReq)tradeReq).version = "2.0";//版本
-                ((TradeRefundQueryReq)tradeReq).service = "unipay.acquire.queryrefund";//服务名称
-                ((TradeRefundQueryReq)tradeReq).refund_id = reqObj.TransactionId;//此处为退款接口返回的退款交易单号
-                ((TradeRefundQueryReq)tradeReq).refund_external_num = reqObj.OutTradeNo;
+                TradeRefundQueryReq refundQueryReq = new TradeRefundQueryReq();
+                refundQueryReq.version = "2.0";//版本
+                refundQueryReq.service = "unipay.acquire.queryrefund";//服务名称
+                refundQueryReq.refund_id = reqObj.TransactionId;//此处为退款接口返回的退款交易单号
+                refundQueryReq.refund_external_num = reqObj.OutTradeNo;
+                tradeReq = refundQueryReq;
             }
 
             return true;
