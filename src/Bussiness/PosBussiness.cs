@@ -30,10 +30,8 @@ namespace AldeRen.Bussiness
             req.terminal_unique_no = paramInfo.Val3;
             SortedDictionary<string, string> reqParam = new SortedDictionary<string, string>();
 
-            SortedDictionary<string, string> request = new SortedDictionary<string, string>();
-            request = CommonUtils.GetPropertyValue<TradePayReq>(req);
-            string appsec = paramInfo.Appsecret;
-            req.sign = GetMD5Sign(request, appsec);
+            SortedDictionary<string, string> request = CommonUtils.GetPropertyValue<TradePayReq>(req);
+            req.sign = GetMD5Sign(request, paramInfo.Appsecret);
 
             foreach (var item in request)
             {
@@ -114,10 +112,8 @@ namespace AldeRen.Bussiness
             req.merchant_num = paramInfo.Val2;
             SortedDictionary<string, string> reqParam = new SortedDictionary<string, string>();
 
-            SortedDictionary<string, string> request = new SortedDictionary<string, string>();
-            request = CommonUtils.GetPropertyValue<TradeQueryReq>(req);
-            string appsec = paramInfo.Appsecret;
-            req.sign = GetMD5Sign(request, appsec);
+            SortedDictionary<string, string> request = CommonUtils.GetPropertyValue<TradeQueryReq>(req);
+            req.sign = GetMD5Sign(request, paramInfo.Appsecret);
 
             foreach (var item in request)
             {
@@ -195,10 +191,8 @@ namespace AldeRen.Bussiness
 
             SortedDictionary<string, string> reqParam = new SortedDictionary<string, string>();
 
-            SortedDictionary<string, string> request = new SortedDictionary<string, string>();
-            request = CommonUtils.GetPropertyValue<TradeRefundReq>(req);
-            string appsec = paramInfo.Appsecret;
-            req.sign = GetMD5Sign(request, appsec);
+            SortedDictionary<string, string> request = CommonUtils.GetPropertyValue<TradeRefundReq>(req);
+            req.sign = GetMD5Sign(request, paramInfo.Appsecret);
 
             foreach (var item in request)
             {
@@ -277,10 +271,8 @@ namespace AldeRen.Bussiness
 
             SortedDictionary<string, string> reqParam = new SortedDictionary<string, string>();
 
-            SortedDictionary<string, string> request = new SortedDictionary<string, string>();
-            request = CommonUtils.GetPropertyValue<TradeRefundQueryReq>(req);
-            string appsec = paramInfo.Appsecret;
-            req.sign = GetMD5Sign(request, appsec);
+            SortedDictionary<string, string> request = CommonUtils.GetPropertyValue<TradeRefundQueryReq>(req);
+            req.sign = GetMD5Sign(request, paramInfo.Appsecret);
 
             foreach (var item in request)
             {
