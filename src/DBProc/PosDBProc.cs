@@ -25,7 +25,6 @@ namespace AldeRen.DBProc
             try
             {
                 int innerInterfaceId = int.Parse(reqObj.InterfaceId);
-                object objR = new object();
                 sql.Append("select ID,NAME,APPKEY,APPSECRET,URL,VAL1,VAL2,VAL3,VAL4,VAL5 from POS_INTERFACE WHERE ID=:ID ");
                 if (!string.IsNullOrEmpty(reqObj.Sktno))
                 {
@@ -35,8 +34,8 @@ namespace AldeRen.DBProc
                 {
                     sql.Append(" AND (FDBH=:FDBH OR FDBH=:FDBH1) ");
                 }
-                objR = new { ID = reqObj.InterfaceId, SKTNO = reqObj.Sktno, SKTNO1 = -1, FDBH = reqObj.StoreId, FDBH1 = -1 };
-                DataTable dt = DbHelper.SelectAll(sql.ToString(), objR);
+                object sqlParam = new { ID = reqObj.InterfaceId, SKTNO = reqObj.Sktno, SKTNO1 = -1, FDBH = reqObj.StoreId, FDBH1 = -1 };
+                DataTable dt = DbHelper.SelectAll(sql.ToString(), sqlParam);
                 if (dt != null && dt.Rows.Count > 0)
                 {
                     res = new InterfaceParam();
@@ -90,35 +89,35 @@ namespace AldeRen.DBProc
             param.BuyerCode = req.BuyerCode;
             param.Guid = System.Guid.NewGuid().ToString("N");
 
-            R_PosO2OPay param1 = new R_PosO2OPay();
+            R_PosO2OPay payResult = new R_PosO2OPay();
             // A null, empty or non-integer ActTotalFee throws here. PosProc catches that throw and
             // logs it.
-            param1.actTotalFee = int.Parse(res.ActTotalFee);
-            param1.transactionId = res.TransactionId;
-            param1.outTradeNo = res.OutTradeNo;
-            param1.couponFee = 0;
-            param1.couponFee_Shop = 0;
-            param1.outRefundNo = req.RefundNo;
-            param1.param1 = res.ChannelTradeNo;
+            payResult.actTotalFee = int.Parse(res.ActTotalFee);
+            payResult.transactionId = res.TransactionId;
+            payResult.outTradeNo = res.OutTradeNo;
+            payResult.couponFee = 0;
+            payResult.couponFee_Shop = 0;
+            payResult.outRefundNo = req.RefundNo;
+            payResult.param1 = res.ChannelTradeNo;
 
             // Coupon fields stay 0 unless a value is present, so an error-free reply with no
             // coupon still saves.
             if (!string.IsNullOrEmpty(res.CouponFee))
             {
-                param1.couponFee = int.Parse(res.CouponFee);
+                payResult.couponFee = int.Parse(res.CouponFee);
             }
             if (!string.IsNullOrEmpty(res.CouponFee_Shop))
             {
-                param1.couponFee_Shop = int.Parse(res.CouponFee_Shop);
+                payResult.couponFee_Shop = int.Parse(res.CouponFee_Shop);
             }
 
-            bool rselt = CommonProc.SavePayment_o2o(param, param1, ref msgInfo);
-            if (!rselt)
+            bool saved = CommonProc.SavePayment_o2o(param, payResult, ref msgInfo);
+            if (!saved)
             {
                 LogHelper.Info("SavePayment_o2o失败：" + req.OrderNo + ":" + msgInfo, "");
                 msgInfo = null;
             }
-            return rselt;
+            return saved;
         }
 
 
@@ -136,24 +135,24 @@ namespace AldeRen.DBProc
             param.PayCode = payCode;
             param.PayType = "";
             param.PosId = sktno;
-            param.ReceiptNo = jlbh.ToString();
+            param.ReceiptNo = jlbh;
             param.AppType = tradeType;
             param.BuyerCode = channelType;
             param.Guid = System.Guid.NewGuid().ToString("N");
 
-            R_PosO2OPay param1 = new R_PosO2OPay();
-            param1.actTotalFee = int.Parse(res.ActTotalFee);
-            param1.couponFee = string.IsNullOrEmpty(res.CouponFee) ? 0 : int.Parse(res.CouponFee);
-            param1.couponFee_Shop = string.IsNullOrEmpty(res.CouponFee_Shop) ? 0 : int.Parse(res.CouponFee_Shop);
-            param1.transactionId = res.TransactionId;
-            param1.outTradeNo = res.OutTradeNo;
-            bool rselt = CommonProc.SavePayment_o2o(param, param1, ref msgInfo);
-            if (!rselt)
+            R_PosO2OPay payResult = new R_PosO2OPay();
+            payResult.actTotalFee = int.Parse(res.ActTotalFee);
+            payResult.couponFee = string.IsNullOrEmpty(res.CouponFee) ? 0 : int.Parse(res.CouponFee);
+            payResult.couponFee_Shop = string.IsNullOrEmpty(res.CouponFee_Shop) ? 0 : int.Parse(res.CouponFee_Shop);
+            payResult.transactionId = res.TransactionId;
+            payResult.outTradeNo = res.OutTradeNo;
+            bool saved = CommonProc.SavePayment_o2o(param, payResult, ref msgInfo);
+            if (!saved)
             {
                 LogHelper.Info("SavePayment_o2o失败：" + orderNo + ":" + msgInfo, "");
                 msgInfo = null;
             }
-            return rselt;
+            return saved;
         }
     }
 }
