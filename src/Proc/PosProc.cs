@@ -284,7 +284,7 @@ namespace AldeRen.Proc
                 }
 
                 string tradeType = _Innner_Request.TradeType;
-                string channelTypeTemp = "";
+                string dynamicType = "";
                 if (tradeType.Equals(CommonData.TRADETYPE_SALE))
                 {
                     TradePayRes tradeRes_Sale = (TradePayRes)resObj;
@@ -306,7 +306,7 @@ namespace AldeRen.Proc
 
                     _Innner_Resp.CouponFee_Shop = CommonUtils.StringToMoney(tradeRes_Sale.coupon_fee).ToString();
                     _Innner_Resp.ChannelTradeNo = tradeRes_Sale.trade_no;
-                    channelTypeTemp = tradeRes_Sale.dynamic_type;
+                    dynamicType = tradeRes_Sale.dynamic_type;
                 }
                 else if (tradeType.Equals(CommonData.TRADETYPE_QUERY))
                 {
@@ -327,7 +327,7 @@ namespace AldeRen.Proc
                         _Innner_Resp.TransactionId = tradeRes_Query.trace_num;
                         _Innner_Resp.ChannelTradeNo = tradeRes_Query.trade_no;
                         _Innner_Resp.Status = ((int)MessageStatus.MS_SUCCESS).ToString();
-                        channelTypeTemp = tradeRes_Query.dynamic_type;
+                        dynamicType = tradeRes_Query.dynamic_type;
                     }
                 }
                 else if (tradeType.Equals(CommonData.TRADETYPE_REFUND))
@@ -346,7 +346,7 @@ namespace AldeRen.Proc
                     }
                     _Innner_Resp.OutTradeNo_Old = tradeRes_Refund.external_num;
                     _Innner_Resp.TransactionId_Old = tradeRes_Refund.trace_num;
-                    channelTypeTemp = tradeRes_Refund.dynamic_type;
+                    dynamicType = tradeRes_Refund.dynamic_type;
                 }
                 else if (tradeType.Equals(CommonData.TRADETYPE_REFUNDQUERY))
                 {
@@ -362,28 +362,28 @@ namespace AldeRen.Proc
                     }
                     _Innner_Resp.OutTradeNo_Old = tradeRes_RefundQuery.external_num;
                     _Innner_Resp.TransactionId_Old = tradeRes_RefundQuery.trace_num;
-                    channelTypeTemp = tradeRes_RefundQuery.dynamic_type;
+                    dynamicType = tradeRes_RefundQuery.dynamic_type;
                 }
 
                 // The platform's dynamic_type codes are mapped to channel names. An unknown code
                 // is passed through as it is.
-                if (!string.IsNullOrEmpty(channelTypeTemp))
+                if (!string.IsNullOrEmpty(dynamicType))
                 {
-                    if (channelTypeTemp.Equals("1"))
+                    if (dynamicType.Equals("1"))
                     {
                         _Innner_Resp.ChannelType = CommonData.GetChannelType(ChannelType.CT_WX);
                     }
-                    else if (channelTypeTemp.Equals("2"))
+                    else if (dynamicType.Equals("2"))
                     {
                         _Innner_Resp.ChannelType = CommonData.GetChannelType(ChannelType.CT_ZFB);
                     }
-                    else if (channelTypeTemp.Equals("6"))
+                    else if (dynamicType.Equals("6"))
                     {
                         _Innner_Resp.ChannelType = CommonData.GetChannelType(ChannelType.CT_YLEWM);
                     }
                     else
                     {
-                        _Innner_Resp.ChannelType = channelTypeTemp;
+                        _Innner_Resp.ChannelType = dynamicType;
                     }
                 }
 
